@@ -62,6 +62,11 @@ public class SocialController : MonoBehaviour
 	{
 	}
 
+	private void OnDestroy()
+	{
+		Account.OnBalanceChange -= this.balanceChange;
+	}
+
 	private void OnApplicationPause(bool pause)
 	{
 		if (!pause)
