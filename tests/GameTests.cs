@@ -124,6 +124,8 @@ public class GameTests : IDisposable
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt(RootController.TAG_CRASHED_EGG, 0));
 		Assert.Equal("Number_1", AppMetrica.Instance.events.Last(e => e.Key == "BreakEgg").Value["Number"]);
 		Assert.False(shown("rateUs"));
+		act("click mega", "credit 200000");
+		Assert.False(shown("rateUsAlert"));
 	}
 
 	[Fact]
@@ -131,7 +133,9 @@ public class GameTests : IDisposable
 	{
 		act("offline", "click boost");
 		Assert.True(shown("noInternetAlert"));
-		act("online", "click ok", "click boost");
+		act("online", "click ok");
+		Assert.False(shown("noInternetAlert"));
+		act("click boost");
 		MultiplierController multiplier = Player.find<MultiplierController>();
 		Assert.Equal(3, multiplier.Multiplier);
 		Assert.False(multiplier._buttonVideo.interactable);
@@ -205,7 +209,10 @@ public class GameTests : IDisposable
 		Assert.Equal(0, count("Sound:"));
 		act("type email bad", "click save");
 		Assert.Equal(1, count("Incorrect email adress!"));
-		act("type email me@mail.com", "click save", "type email other", "click closeSettings");
+		act("type email me@mail.com", "click save");
+		Assert.Equal("Your email address saved", Player.find("toastText").GetComponent<Text>().text);
+		act("type email other", "click closeSettings", "wait 2.1");
+		Assert.False(shown("toastText"));
 		Assert.False(shown("settingsPanel"));
 		Assert.Equal("me@mail.com", settings.inputText.text);
 		Assert.Equal("me@mail.com", EncryptedPlayerPrefs.GetString(Settings.EMAIL_TAG, null));
