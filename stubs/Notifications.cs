@@ -8,7 +8,6 @@ namespace Area730.Notifications
     public class Notification
     {
         public int id;
-        public string title;
         public string text;
         public TimeSpan delay;
         public TimeSpan interval;
@@ -20,7 +19,7 @@ namespace Area730.Notifications
 
         public NotificationBuilder(int id, string title, string text)
         {
-            _notification = new Notification { id = id, title = title, text = text };
+            _notification = new Notification { id = id, text = text };
         }
 
         public NotificationBuilder setTicker(string ticker)
