@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ApplovinKey : MonoBehaviour
 {
-    private static ApplovinKey _instance = new ApplovinKey();
+    private static ApplovinKey _instance = null;
     public static ApplovinKey Instance
     {
         get { return _instance; }
@@ -16,6 +16,8 @@ public class ApplovinKey : MonoBehaviour
     void Awake(){
         if (_instance != null && _instance != this) {
             Destroy(this.gameObject);
+        } else {
+            _instance = this;
         }
 
         // Copies the bundle identifier into a static field so other code can read it without this

@@ -49,7 +49,7 @@ public class CounterItem : MonoBehaviour
 
                 currentNum = number;
                 setValue();
-            }else if(currentNum != number)
+            }else if(currentNum != number || _lastSetNum != number)
             {
                 // While a flip runs, only the target changes. The running loop picks it up, and
                 // the speed of the first call stays in effect.
@@ -130,8 +130,8 @@ public class CounterItem : MonoBehaviour
 
             }
 
-            // currentNum changes only after a full flip, so setNumber treats the old digit as
-            // shown until then.
+            // currentNum changes only after a full flip; until then setNumber also compares the
+            // new digit with the pending target.
             currentNum = newNumber;
         }
 

@@ -156,6 +156,11 @@ public class MultiplierController : MonoBehaviour
 		}
 		this._buttonVideo.interactable = true;
 		this._buttonText.text = this._defaultButtonText;
+		if (this.currentMultiplier == this.onMultiplier)
+		{
+			this._eggX2Label.Play("x2hide");
+			this.currentMultiplier = 1;
+		}
 		yield break;
 	}
 }

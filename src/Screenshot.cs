@@ -12,7 +12,7 @@ public class Screenshot : MonoBehaviour
 	{
 	}
 
-	private void OnGUI()
+	private void Update()
 	{
 		if (Input.GetKeyUp(KeyCode.RightControl))
 		{

@@ -114,7 +114,7 @@ public class SocialController : MonoBehaviour
 				}, delegate
 				{
 				});
-				PlayerPrefs.SetInt(SocialController.TAG_HIDE_RATEUS_ITERATOR, PlayerPrefs.GetInt(SocialController.TAG_HIDE_RATEUS_ITERATOR, 0) + 1);
+				PlayerPrefs.SetInt(SocialController.TAG_HIDE_RATEUS_ITERATOR, PlayerPrefs.GetInt(SocialController.TAG_HIDE_RATEUS_ITERATOR, 1) + 1);
 			}
 			if (Account.Instance.getClickLeft() + this.rateUsFirstIterator >= Account.maxValue)
 			{

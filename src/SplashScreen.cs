@@ -47,6 +47,7 @@ public class SplashScreen : MonoBehaviour
 		string static4 = androidJavaClass.GetStatic<string>("BRAND");
 		string static5 = androidJavaClass.GetStatic<string>("HARDWARE");
 		string static6 = androidJavaClass.GetStatic<string>("SERIAL");
+		androidJavaClass.Dispose();
 		// Any single marker in the model, fingerprint, serial or hardware counts. Brand and device
 		// count only when both start with "generic". All checks are lowercased.
 		bool flag = @static.ToLower().Contains("google_sdk") || @static.ToLower().Contains("emulator") || @static.ToLower().Contains("android sdk") || @static.ToLower().Contains("genymotion") || @static.ToLower().Contains("bluestack") || @static.ToLower().Contains("generic") || static2.ToLower().StartsWith("generic") || static2.ToLower().Contains("vbox") || static2.ToLower().Contains("leapdroid") || static2.ToLower().Contains("bluestacks") || static2.ToLower().StartsWith("unknown") || static6.ToLower().Contains("android") || static5.ToLower().Contains("unknown") || static5.ToLower().StartsWith("vbox");

@@ -236,7 +236,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: Start, Update, coroutines, the physics step, LateUpdate, OnGUI, then a scene
+        /// One frame: Start, Update, coroutines, the physics step, LateUpdate, then a scene
         /// load asked for during the frame.
         /// </summary>
         public static void frame()
@@ -255,7 +255,6 @@ namespace UnityEngine
             foreach (GameObject go in objects())
                 if (go.activeInHierarchy && go.GetComponent<Rigidbody2D>() != null) go.GetComponent<Rigidbody2D>().step(Time.deltaTime);
             foreach (MonoBehaviour m in all) if (live(m)) send(m, "LateUpdate");
-            foreach (MonoBehaviour m in all) if (live(m)) send(m, "OnGUI");
             Input.released.Clear();
             _frame++;
             if (_sceneToLoad != null)

@@ -269,7 +269,7 @@ namespace UnityEngine
     /// The device's android.os.Build values: each from an environment variable such as
     /// ANDROID_BUILD_MODEL, else a plain handset's value.
     /// </summary>
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         private static readonly Dictionary<string, string> _handset = new Dictionary<string, string>
         {
@@ -288,6 +288,10 @@ namespace UnityEngine
         public T GetStatic<T>(string fieldName)
         {
             return (T)(object)(Environment.GetEnvironmentVariable("ANDROID_BUILD_" + fieldName) ?? _handset[fieldName]);
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

@@ -66,6 +66,7 @@ public class GameTests : IDisposable
 	{
 		Assert.NotNull(Player.find<EggController>());
 		Assert.False(shown("splash"));
+		Assert.Same(Player.find<ApplovinKey>(), ApplovinKey.Instance);
 		Environment.SetEnvironmentVariable("ANDROID_BUILD_FINGERPRINT", "generic/sdk_phone/generic:8.0");
 		try
 		{
@@ -143,6 +144,10 @@ public class GameTests : IDisposable
 		Player.start(prefs);
 		Assert.Equal(3, Player.find<MultiplierController>().Multiplier);
 		Assert.False(Player.find<MultiplierController>()._buttonVideo.interactable);
+		act("pause");
+		EncryptedPlayerPrefs.SetString("mtpl_time", DateTime.Now.AddSeconds(-1).ToBinary().ToString());
+		act("resume");
+		Assert.Equal(1, Player.find<MultiplierController>().Multiplier);
 	}
 
 	[Fact]
@@ -226,9 +231,11 @@ public class GameTests : IDisposable
 		act("online", "click ok", "click rateUs", "pause", "resume");
 		Assert.Equal(1, count("URL opened: market://details?id=" + Application.bundleIdentifier));
 		Assert.True(shown("rateUs"));
-		act("click mega", "credit 50000", "click rate", "pause", "wait 11", "resume");
+		act("click mega", "credit 150000", "click later", "tap");
+		Assert.False(shown("rateUsAlert"));
+		act("click mega", "credit 100000", "click rate", "pause", "wait 11", "resume");
 		Assert.False(shown("rateUs"));
-		Assert.Equal(940000, clicks);
+		Assert.Equal(739999, clicks);
 	}
 
 	[Fact]
@@ -285,6 +292,8 @@ public class GameTests : IDisposable
 	[Fact]
 	public void CounterAnimatesDropsOverFiftyAndSetsSmallerOnes()
 	{
+		act("tap 10", "wait 1");
+		Assert.Equal("digit0Top", topDigit(0));
 		act("click boost", "tap");
 		Assert.Equal("digit7Top", topDigit(0));
 		act("click mega", "credit 50000");
