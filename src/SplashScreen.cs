@@ -41,17 +41,17 @@ public class SplashScreen : MonoBehaviour
 	private bool isEmulator()
 	{
 		AndroidJavaClass androidJavaClass = new AndroidJavaClass("android.os.Build");
-		string @static = androidJavaClass.GetStatic<string>("MODEL");
-		string static2 = androidJavaClass.GetStatic<string>("FINGERPRINT");
-		string static3 = androidJavaClass.GetStatic<string>("DEVICE");
-		string static4 = androidJavaClass.GetStatic<string>("BRAND");
-		string static5 = androidJavaClass.GetStatic<string>("HARDWARE");
-		string static6 = androidJavaClass.GetStatic<string>("SERIAL");
+		string model = androidJavaClass.GetStatic<string>("MODEL");
+		string fingerprint = androidJavaClass.GetStatic<string>("FINGERPRINT");
+		string device = androidJavaClass.GetStatic<string>("DEVICE");
+		string brand = androidJavaClass.GetStatic<string>("BRAND");
+		string hardware = androidJavaClass.GetStatic<string>("HARDWARE");
+		string serial = androidJavaClass.GetStatic<string>("SERIAL");
 		androidJavaClass.Dispose();
 		// Any single marker in the model, fingerprint, serial or hardware counts. Brand and device
 		// count only when both start with "generic". All checks are lowercased.
-		bool flag = @static.ToLower().Contains("google_sdk") || @static.ToLower().Contains("emulator") || @static.ToLower().Contains("android sdk") || @static.ToLower().Contains("genymotion") || @static.ToLower().Contains("bluestack") || @static.ToLower().Contains("generic") || static2.ToLower().StartsWith("generic") || static2.ToLower().Contains("vbox") || static2.ToLower().Contains("leapdroid") || static2.ToLower().Contains("bluestacks") || static2.ToLower().StartsWith("unknown") || static6.ToLower().Contains("android") || static5.ToLower().Contains("unknown") || static5.ToLower().StartsWith("vbox");
-		bool flag2 = static4.ToLower().StartsWith("generic") && static3.ToLower().StartsWith("generic");
-		return flag || flag2;
+		bool hasEmulatorMarker = model.ToLower().Contains("google_sdk") || model.ToLower().Contains("emulator") || model.ToLower().Contains("android sdk") || model.ToLower().Contains("genymotion") || model.ToLower().Contains("bluestack") || model.ToLower().Contains("generic") || fingerprint.ToLower().StartsWith("generic") || fingerprint.ToLower().Contains("vbox") || fingerprint.ToLower().Contains("leapdroid") || fingerprint.ToLower().Contains("bluestacks") || fingerprint.ToLower().StartsWith("unknown") || serial.ToLower().Contains("android") || hardware.ToLower().Contains("unknown") || hardware.ToLower().StartsWith("vbox");
+		bool isGenericDevice = brand.ToLower().StartsWith("generic") && device.ToLower().StartsWith("generic");
+		return hasEmulatorMarker || isGenericDevice;
 	}
 }
