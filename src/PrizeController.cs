@@ -31,7 +31,7 @@ public class PrizeController : MonoBehaviour
 		if (!pause)
 		{
 			// The prize notification is cancelled on resume and rescheduled on the next pause.
-			Area730.Notifications.AndroidNotifications.cancelNotification(1);
+			Area730.Notifications.AndroidNotifications.cancelNotification((int)RootController.NotificationIds.Prize);
 			this.readTime();
 			base.StartCoroutine(this.prizeChecker());
 			return;
@@ -93,7 +93,7 @@ public class PrizeController : MonoBehaviour
 		// positive.
 		TimeSpan delay = this._prizeTime.Subtract(DateTime.Now);
 		Debug.Log("setupNotification delay: " + delay.TotalMinutes);
-		Area730.Notifications.NotificationBuilder builder = new Area730.Notifications.NotificationBuilder(1, titleText, contentText);
+		Area730.Notifications.NotificationBuilder builder = new Area730.Notifications.NotificationBuilder((int)RootController.NotificationIds.Prize, titleText, contentText);
 		builder.setTicker(titleText).setLargeIcon("icon_paypal").setSmallIcon("notification_icon").setDefaults(1).setDelay(delay).setInterval(interval).setRepeating(true).setAutoCancel(true);
 		Area730.Notifications.AndroidNotifications.scheduleNotification(builder.build());
 	}

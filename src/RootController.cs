@@ -22,14 +22,14 @@ public class RootController : MonoBehaviour
 		// the tutorial even if it was not finished, and the banner is enabled only from then on.
 		if (PlayerPrefs.GetInt(this.TAG_FIRST_LAUNCH, 0) == 0)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.Tutorial);
-			gameObject.transform.SetParent(base.transform);
-			gameObject.GetComponent<RectTransform>().offsetMax = new Vector2(0f, 0f);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.FirstScreen);
-			gameObject2.transform.SetParent(base.transform);
-			gameObject2.GetComponent<RectTransform>().localPosition = new Vector2(0f, 0f);
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject tutorial = UnityEngine.Object.Instantiate<GameObject>(this.Tutorial);
+			tutorial.transform.SetParent(base.transform);
+			tutorial.GetComponent<RectTransform>().offsetMax = new Vector2(0f, 0f);
+			tutorial.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject firstScreen = UnityEngine.Object.Instantiate<GameObject>(this.FirstScreen);
+			firstScreen.transform.SetParent(base.transform);
+			firstScreen.GetComponent<RectTransform>().localPosition = new Vector2(0f, 0f);
+			firstScreen.transform.localScale = new Vector3(1f, 1f, 1f);
 			PlayerPrefs.SetInt(this.TAG_FIRST_LAUNCH, 1);
 		}
 		else
@@ -47,21 +47,20 @@ public class RootController : MonoBehaviour
 	{
 		// Cancelled before rescheduling, so each start replaces the daily reminder instead of
 		// stacking another.
-		Area730.Notifications.AndroidNotifications.cancelNotification(2);
+		Area730.Notifications.AndroidNotifications.cancelNotification((int)NotificationIds.Daily);
 		string titleText = "Make Money";
 		string contentText = "Don't miss the chance to break an egg today!";
 		TimeSpan interval = new TimeSpan(48, 0, 0);
 		// Targets tomorrow at 13 o'clock with the current minutes kept. For example, at 09:25 or
 		// at 20:25 it fires tomorrow at 13:25; it then repeats every 48 hours.
 		TimeSpan delay = DateTime.Now.AddDays(1.0).AddHours((double)(13 - DateTime.Now.Hour)).Subtract(DateTime.Now);
-		Area730.Notifications.NotificationBuilder builder = new Area730.Notifications.NotificationBuilder(2, titleText, contentText);
+		Area730.Notifications.NotificationBuilder builder = new Area730.Notifications.NotificationBuilder((int)NotificationIds.Daily, titleText, contentText);
 		builder.setTicker(titleText).setLargeIcon("icon_paypal").setSmallIcon("notification_icon").setDefaults(1).setDelay(delay).setInterval(interval).setRepeating(true).setAutoCancel(true);
 		Area730.Notifications.AndroidNotifications.scheduleNotification(builder.build());
 	}
 
 	/// <summary>
-	/// Values match the notification ids passed to the notification calls: 1 for the prize, 2 for
-	/// the daily reminder.
+	/// Notification ids: 1 for the prize, 2 for the daily reminder.
 	/// </summary>
 	public enum NotificationIds
 	{
