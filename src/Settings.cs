@@ -38,10 +38,10 @@ public class Settings : MonoBehaviour
 
 	public void sound()
 	{
-		// flag is true when sound is currently off, so the stored value and sprite flip.
-		bool flag = EncryptedPlayerPrefs.GetInt(AudioManager.SOUNDS_TAG, 1) != 1;
-		EncryptedPlayerPrefs.SetInt(AudioManager.SOUNDS_TAG, (!flag) ? 0 : 1);
-		this.sounds.overrideSprite = (flag ? this.soundOn : this.soundOff);
+		// The stored value and sprite flip.
+		bool isSoundOff = EncryptedPlayerPrefs.GetInt(AudioManager.SOUNDS_TAG, 1) != 1;
+		EncryptedPlayerPrefs.SetInt(AudioManager.SOUNDS_TAG, (!isSoundOff) ? 0 : 1);
+		this.sounds.overrideSprite = (isSoundOff ? this.soundOn : this.soundOff);
 	}
 
 	public void save()

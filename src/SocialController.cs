@@ -71,10 +71,9 @@ public class SocialController : MonoBehaviour
 	{
 		if (!pause)
 		{
-			DateTime minValue = DateTime.MinValue;
 			// Returning from the store more than 10 s after opening it counts as having rated. The
 			// timestamp is cleared on every resume, so each store visit is judged once.
-			if (!minValue.Equals(this.rateUsTime))
+			if (!DateTime.MinValue.Equals(this.rateUsTime))
 			{
 				TimeSpan timeSpan = DateTime.Now.Subtract(this.rateUsTime);
 				if (timeSpan.CompareTo(new TimeSpan(0, 0, 10)) == 1)

@@ -129,10 +129,9 @@ public class Swype : MonoBehaviour
 	/// </summary>
 	private void BtnSwitch(string side)
 	{
-		string a = side;
-		if (a != null)
+		if (side != null)
 		{
-			if (a == "left")
+			if (side == "left")
 			{
 				this.round1.SetActive(false);
 				this.round2.SetActive(true);
@@ -145,7 +144,7 @@ public class Swype : MonoBehaviour
 				Debug.Log("LeftMethod");
 				return;
 			}
-			if (a == "right")
+			if (side == "right")
 			{
 				this.round2.SetActive(false);
 				this.round1.SetActive(true);
@@ -198,15 +197,14 @@ public class Swype : MonoBehaviour
 
 	public void BtnPresed(string side)
 	{
-		string text = side;
-		if (text != null)
+		if (side != null)
 		{
-			if (text == "right")
+			if (side == "right")
 			{
 				base.StartCoroutine(this.RightButton());
 				return;
 			}
-			if (text == "left")
+			if (side == "left")
 			{
 				base.StartCoroutine(this.LeftButton());
 				return;
