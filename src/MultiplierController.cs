@@ -24,7 +24,7 @@ public class MultiplierController : MonoBehaviour
 
 	private readonly int _videoDisableSec = 300;
 
-	private readonly int _MultiplierDurationSec = 60;
+	private readonly int _multiplierDurationSec = 60;
 
 	private readonly string _defaultButtonText = "Boost\nClicks";
 
@@ -57,7 +57,7 @@ public class MultiplierController : MonoBehaviour
 				this._buttonVideo.interactable = false;
 				// Remaining time above 240 s means the booster started under 60 s ago. For
 				// example, 20 s in leaves 280 s, so the multiplier is 3.
-				if (this._multiplierTime.Subtract(DateTime.Now).TotalSeconds > (double)(this._videoDisableSec - this._MultiplierDurationSec))
+				if (this._multiplierTime.Subtract(DateTime.Now).TotalSeconds > this._videoDisableSec - this._multiplierDurationSec)
 				{
 					this.currentMultiplier = this.onMultiplier;
 					this._eggX2Label.Play("x2show");
@@ -87,7 +87,7 @@ public class MultiplierController : MonoBehaviour
 			if (DateTime.Now.CompareTo(this._multiplierTime) < 0)
 			{
 				this._buttonVideo.interactable = false;
-				if (this._multiplierTime.Subtract(DateTime.Now).TotalSeconds > (double)(this._videoDisableSec - this._MultiplierDurationSec))
+				if (this._multiplierTime.Subtract(DateTime.Now).TotalSeconds > this._videoDisableSec - this._multiplierDurationSec)
 				{
 					this.currentMultiplier = this.onMultiplier;
 					this._eggX2Label.Play("x2show");
@@ -103,7 +103,7 @@ public class MultiplierController : MonoBehaviour
 		this.currentMultiplier = this.onMultiplier;
 		this._eggX2Label.Play("x2show");
 		// The end time covers the whole disable window, not only the 60 s of multiplied clicks.
-		this._multiplierTime = DateTime.Now.AddSeconds((double)this._videoDisableSec);
+		this._multiplierTime = DateTime.Now.AddSeconds(this._videoDisableSec);
 		EncryptedPlayerPrefs.SetString(this.TAG_MULTIPLIER_TIME, this._multiplierTime.ToBinary().ToString());
 		base.StartCoroutine(this.startCounter());
 	}
@@ -130,7 +130,7 @@ public class MultiplierController : MonoBehaviour
 			TimeSpan diff = this._multiplierTime.Subtract(DateTime.Now);
 			// Drops the multiplier once 60 s of the window have gone, while the countdown keeps
 			// running.
-			if (this.currentMultiplier == this.onMultiplier && diff.TotalSeconds < (double)(this._videoDisableSec - this._MultiplierDurationSec))
+			if (this.currentMultiplier == this.onMultiplier && diff.TotalSeconds < this._videoDisableSec - this._multiplierDurationSec)
 			{
 				this._eggX2Label.Play("x2hide");
 				this.currentMultiplier = 1;
@@ -145,13 +145,7 @@ public class MultiplierController : MonoBehaviour
 			}
 			sec = sec + diff.Seconds;
 			// The format assumes under 10 minutes remain. For example, 299 s shows "04:59".
-			this._buttonText.text = string.Concat(new object[]
-			{
-				"0",
-				diff.Minutes,
-				":",
-				sec
-			});
+			this._buttonText.text = "0" + diff.Minutes + ":" + sec;
 			yield return new WaitForSeconds(1f);
 		}
 		this._buttonVideo.interactable = true;

@@ -30,7 +30,7 @@ public class NuberSpawner : MonoBehaviour
 		DeductNumberItem number = this.GetNumber();
 		// Picks a random screen-pixel point in the middle band. On a 1080×1920 screen, x is
 		// 216–863 and y is 633–1266, because the integer Range excludes its maximum.
-		Vector3 position = new Vector2((float)UnityEngine.Random.Range((int)((float)Screen.width * 0.2f), (int)((float)Screen.width * 0.8f)), (float)UnityEngine.Random.Range((int)((float)Screen.height * 0.33f), (int)((float)Screen.height * 0.66f)));
+		Vector3 position = new Vector2(UnityEngine.Random.Range((int)(Screen.width * 0.2f), (int)(Screen.width * 0.8f)), UnityEngine.Random.Range((int)(Screen.height * 0.33f), (int)(Screen.height * 0.66f)));
 		number.transform.position = position;
 		number.run(amount);
 	}

@@ -51,7 +51,7 @@ public class PrizeController : MonoBehaviour
 		else
 		{
 			// On first run the first prize is due 4 hours from now.
-			this._prizeTime = DateTime.Now.AddHours((double)this.PRIZE_DELAY_HOUR);
+			this._prizeTime = DateTime.Now.AddHours(this.PRIZE_DELAY_HOUR);
 			EncryptedPlayerPrefs.SetString(this.TAG_PRIZE_TIME, this._prizeTime.ToBinary().ToString());
 		}
 	}
@@ -78,7 +78,7 @@ public class PrizeController : MonoBehaviour
 			// 22:00.
 			while (DateTime.Now.CompareTo(this._prizeTime) > 0)
 			{
-				this._prizeTime = this._prizeTime.AddHours((double)this.PRIZE_DELAY_HOUR);
+				this._prizeTime = this._prizeTime.AddHours(this.PRIZE_DELAY_HOUR);
 			}
 			EncryptedPlayerPrefs.SetString(this.TAG_PRIZE_TIME, this._prizeTime.ToBinary().ToString());
 		}

@@ -53,7 +53,7 @@ public class RootController : MonoBehaviour
 		TimeSpan interval = new TimeSpan(48, 0, 0);
 		// Targets tomorrow at 13 o'clock with the current minutes kept. For example, at 09:25 or
 		// at 20:25 it fires tomorrow at 13:25; it then repeats every 48 hours.
-		TimeSpan delay = DateTime.Now.AddDays(1.0).AddHours((double)(13 - DateTime.Now.Hour)).Subtract(DateTime.Now);
+		TimeSpan delay = DateTime.Now.AddDays(1.0).AddHours(13 - DateTime.Now.Hour).Subtract(DateTime.Now);
 		Area730.Notifications.NotificationBuilder builder = new Area730.Notifications.NotificationBuilder((int)NotificationIds.Daily, titleText, contentText);
 		builder.setTicker(titleText).setLargeIcon("icon_paypal").setSmallIcon("notification_icon").setDefaults(1).setDelay(delay).setInterval(interval).setRepeating(true).setAutoCancel(true);
 		Area730.Notifications.AndroidNotifications.scheduleNotification(builder.build());
