@@ -18,7 +18,7 @@ public class NuberSpawner : MonoBehaviour
 
 	private void Start()
 	{
-		this.CreateListNumberse(10);
+		this.CreateNumbers(10);
 	}
 
 	private void Update()
@@ -35,17 +35,17 @@ public class NuberSpawner : MonoBehaviour
 		number.run(amount);
 	}
 
-	private void CreateListNumberse(int i)
+	private void CreateNumbers(int count)
 	{
-		for (int j = 0; j < i; j++)
+		for (int i = 0; i < count; i++)
 		{
-			this._CreateNuber();
+			this.CreateNumber();
 		}
 	}
 
-	private DeductNumberItem _CreateNuber()
+	private DeductNumberItem CreateNumber()
 	{
-		DeductNumberItem deductNumberItem = UnityEngine.Object.Instantiate<DeductNumberItem>(this.prefab);
+		DeductNumberItem deductNumberItem = UnityEngine.Object.Instantiate(this.prefab);
 		deductNumberItem.transform.SetParent(base.transform, false);
 		deductNumberItem.transform.gameObject.SetActive(false);
 		this._items.Add(deductNumberItem);
@@ -55,13 +55,10 @@ public class NuberSpawner : MonoBehaviour
 	private DeductNumberItem GetNumber()
 	{
 		// Reuses the first item that is not active.
-		DeductNumberItem deductNumberItem = this._items.Find(new Predicate<DeductNumberItem>(delegate(DeductNumberItem o)
-		{
-			return !o.gameObject.activeInHierarchy;
-		}));
+		DeductNumberItem deductNumberItem = this._items.Find(o => !o.gameObject.activeInHierarchy);
 		if (deductNumberItem == null)
 		{
-			deductNumberItem = this._CreateNuber();
+			deductNumberItem = this.CreateNumber();
 		}
 		return deductNumberItem;
 	}

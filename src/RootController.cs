@@ -22,11 +22,11 @@ public class RootController : MonoBehaviour
 		// the tutorial even if it was not finished, and the banner is enabled only from then on.
 		if (PlayerPrefs.GetInt(this.TAG_FIRST_LAUNCH, 0) == 0)
 		{
-			GameObject tutorial = UnityEngine.Object.Instantiate<GameObject>(this.Tutorial);
+			GameObject tutorial = UnityEngine.Object.Instantiate(this.Tutorial);
 			tutorial.transform.SetParent(base.transform);
 			tutorial.GetComponent<RectTransform>().offsetMax = new Vector2(0f, 0f);
 			tutorial.transform.localScale = new Vector3(1f, 1f, 1f);
-			GameObject firstScreen = UnityEngine.Object.Instantiate<GameObject>(this.FirstScreen);
+			GameObject firstScreen = UnityEngine.Object.Instantiate(this.FirstScreen);
 			firstScreen.transform.SetParent(base.transform);
 			firstScreen.GetComponent<RectTransform>().localPosition = new Vector2(0f, 0f);
 			firstScreen.transform.localScale = new Vector3(1f, 1f, 1f);
