@@ -6,9 +6,6 @@ using UnityEngine;
 /// </summary>
 public class FirstScreen : MonoBehaviour
 {
-    public FirstScreen()
-    {
-    }
 
     private void Start()
     {

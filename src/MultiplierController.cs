@@ -32,10 +32,6 @@ public class MultiplierController : MonoBehaviour
 
 	private readonly int onMultiplier = 3;
 
-	public MultiplierController()
-	{
-	}
-
 	public int Multiplier
 	{
 		get
@@ -155,6 +151,5 @@ public class MultiplierController : MonoBehaviour
 			this._eggX2Label.Play("x2hide");
 			this.currentMultiplier = 1;
 		}
-		yield break;
 	}
 }

@@ -12,10 +12,6 @@ public class NuberSpawner : MonoBehaviour
 
 	private List<DeductNumberItem> _items = new List<DeductNumberItem>();
 
-	public NuberSpawner()
-	{
-	}
-
 	private void Start()
 	{
 		this.CreateNumbers(10);

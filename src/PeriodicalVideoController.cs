@@ -18,10 +18,6 @@ public class PeriodicalVideoController : MonoBehaviour
 
 	private readonly TimeSpan afterVideoDelay = new TimeSpan(0, 0, 45);
 
-	public PeriodicalVideoController()
-	{
-	}
-
 	private void Start()
 	{
 		this._startDate = DateTime.Now;

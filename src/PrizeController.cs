@@ -17,10 +17,6 @@ public class PrizeController : MonoBehaviour
 
 	private readonly int PRIZE_DELAY_HOUR = 4;
 
-	public PrizeController()
-	{
-	}
-
 	private void Start()
 	{
 		this.readTime();

@@ -10,10 +10,6 @@ public class Rebuilder : MonoBehaviour
 {
 	private bool isNeedUpdate;
 
-	public Rebuilder()
-	{
-	}
-
 	private void Start()
 	{
 		this.isNeedUpdate = true;
@@ -37,6 +33,5 @@ public class Rebuilder : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.1f);
 		LayoutRebuilder.MarkLayoutForRebuild(base.transform as RectTransform);
-		yield break;
 	}
 }

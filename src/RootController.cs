@@ -11,10 +11,6 @@ public class RootController : MonoBehaviour
 
 	public GameObject FirstScreen;
 
-	public RootController()
-	{
-	}
-
 	private void Start()
 	{
 		Debug.Log("TEST, RootController: " + PlayerPrefs.GetInt(this.TAG_FIRST_LAUNCH, 0));

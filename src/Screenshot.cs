@@ -4,10 +4,6 @@ public class Screenshot : MonoBehaviour
 {
 	private float nameCount;
 
-	public Screenshot()
-	{
-	}
-
 	private void Start()
 	{
 	}

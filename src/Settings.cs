@@ -17,10 +17,6 @@ public class Settings : MonoBehaviour
 
 	private string currentEmail;
 
-	public Settings()
-	{
-	}
-
 	private void Start()
 	{
 		// Sound defaults to on (1). Any other value shows the off sprite.

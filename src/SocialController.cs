@@ -31,10 +31,6 @@ public class SocialController : MonoBehaviour
 	/// </summary>
 	private bool isButton = true;
 
-	public SocialController()
-	{
-	}
-
 	private void Start()
 	{
 		// Uses the 10000 step while clicks left are within 10000 of maxValue, otherwise the 100000

@@ -7,10 +7,6 @@ public class SplashScreen : MonoBehaviour
 {
 	public GameObject _emulatorAlerts;
 
-	public SplashScreen()
-	{
-	}
-
 	/// <summary>
 	/// On an emulator the alert is shown and the main scene is never loaded from here.
 	/// </summary>
@@ -35,7 +31,6 @@ public class SplashScreen : MonoBehaviour
 		// Waits one frame so the splash is drawn before the scene load starts.
 		yield return null;
 		SceneManager.LoadSceneAsync("main", LoadSceneMode.Single);
-		yield break;
 	}
 
 	private bool isEmulator()

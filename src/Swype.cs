@@ -44,10 +44,6 @@ public class Swype : MonoBehaviour
 
 	private bool moving = true;
 
-	public Swype()
-	{
-	}
-
 	private void Start()
 	{
 		this.pnlRect = this.pnl.GetComponent<RectTransform>();
@@ -120,7 +116,6 @@ public class Swype : MonoBehaviour
 			this.BtnSwitch("right");
 		}
 		yield return null;
-		yield break;
 	}
 
 	/// <summary>
@@ -176,7 +171,6 @@ public class Swype : MonoBehaviour
 			}
 		}
 		this.BtnSwitch("right");
-		yield break;
 	}
 
 	public IEnumerator RightButton()
@@ -192,7 +186,6 @@ public class Swype : MonoBehaviour
 			}
 		}
 		this.BtnSwitch("left");
-		yield break;
 	}
 
 	public void BtnPresed(string side)
