@@ -7,7 +7,7 @@ public class Account
 {
 	public static readonly int maxValue = 1000000;
 
-	public static readonly int magicNumber = 5000;
+	public static readonly int rateUsOffset = 5000;
 
 	public static event Action<int> OnBalanceChange;
 

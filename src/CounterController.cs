@@ -8,7 +8,7 @@ public class CounterController : MonoBehaviour
 	public CounterItem[] items;
 	public Sprite[] numberSprites;
 
-	private int _tmpCount = 0;
+	private int _shownCount = 0;
 
 	// Use this for initialization
 	void Start ()
@@ -25,9 +25,9 @@ public class CounterController : MonoBehaviour
 	{
 		// A drop of more than 50 from a nonzero shown value runs the stepped animation. Smaller
 		// changes and the first call set the digits directly.
-		if(_tmpCount > 0 && _tmpCount - count > 50)
+		if(_shownCount > 0 && _shownCount - count > 50)
 		{
-			StartCoroutine(animateCounter(_tmpCount, count));
+			StartCoroutine(animateCounter(_shownCount, count));
 		}
 		else{
 			for(int i = 0; i < items.Length; i++)
@@ -37,7 +37,7 @@ public class CounterController : MonoBehaviour
 				int num = count / (int)Mathf.Pow(10, i) % 10;
 				items[i].setNumber(num, withAnimation);
 			}
-			_tmpCount = count;
+			_shownCount = count;
 		}
 	}
 
@@ -78,6 +78,6 @@ public class CounterController : MonoBehaviour
 		}
 		// Updated only after the animation ends, so a call made during it compares against the
 		// older value.
-		_tmpCount = to;
+		_shownCount = to;
 	}
 }

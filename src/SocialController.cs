@@ -17,11 +17,11 @@ public class SocialController : MonoBehaviour
 
 	private static readonly string TAG_HIDE_RATEUS_ITERATOR = "hide_rateus_iterator";
 
-	private int rateUsFirstIterator = 10000;
+	private int rateUsFirstStep = 10000;
 
-	private int rateUsUsualIterator = 100000;
+	private int rateUsUsualStep = 100000;
 
-	private int rateUsIterator;
+	private int rateUsStep;
 
 	private DateTime rateUsTime = DateTime.MinValue;
 
@@ -35,13 +35,13 @@ public class SocialController : MonoBehaviour
 	{
 		// Uses the 10000 step while clicks left are within 10000 of maxValue, otherwise the 100000
 		// step.
-		if (Account.Instance.getClickLeft() + this.rateUsFirstIterator > Account.maxValue)
+		if (Account.Instance.getClickLeft() + this.rateUsFirstStep > Account.maxValue)
 		{
-			this.rateUsIterator = this.rateUsFirstIterator;
+			this.rateUsStep = this.rateUsFirstStep;
 		}
 		else
 		{
-			this.rateUsIterator = this.rateUsUsualIterator;
+			this.rateUsStep = this.rateUsUsualStep;
 		}
 		this.rated = (EncryptedPlayerPrefs.GetInt(RootController.TAG_CRASHED_EGG, 0) > 0 || EncryptedPlayerPrefs.GetInt(this.TAG_HIDE_RATEUS, 0) == 1);
 		if (this.rated)
@@ -97,9 +97,9 @@ public class SocialController : MonoBehaviour
 	{
 		if (!this.rated)
 		{
-			// The prompt threshold sinks by rateUsIterator for each stored prompt count, so later
+			// The prompt threshold sinks by rateUsStep for each stored prompt count, so later
 			// prompts need a lower balance. The prompt also needs a connection.
-			if (balance <= Account.maxValue - Account.magicNumber - this.rateUsIterator * PlayerPrefs.GetInt(SocialController.TAG_HIDE_RATEUS_ITERATOR, 1) && Utils.isOnline())
+			if (balance <= Account.maxValue - Account.rateUsOffset - this.rateUsStep * PlayerPrefs.GetInt(SocialController.TAG_HIDE_RATEUS_ITERATOR, 1) && Utils.isOnline())
 			{
 				AlertsController.Instance.showRateUsAlert(delegate
 				{
@@ -111,13 +111,13 @@ public class SocialController : MonoBehaviour
 				});
 				PlayerPrefs.SetInt(SocialController.TAG_HIDE_RATEUS_ITERATOR, PlayerPrefs.GetInt(SocialController.TAG_HIDE_RATEUS_ITERATOR, 1) + 1);
 			}
-			if (Account.Instance.getClickLeft() + this.rateUsFirstIterator >= Account.maxValue)
+			if (Account.Instance.getClickLeft() + this.rateUsFirstStep >= Account.maxValue)
 			{
-				this.rateUsIterator = this.rateUsFirstIterator;
+				this.rateUsStep = this.rateUsFirstStep;
 			}
 			else
 			{
-				this.rateUsIterator = this.rateUsUsualIterator;
+				this.rateUsStep = this.rateUsUsualStep;
 			}
 		}
 	}
