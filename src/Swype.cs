@@ -76,14 +76,14 @@ public class Swype : MonoBehaviour
 
 	public void Clkc()
 	{
-		base.StartCoroutine(this.OnClck());
+		base.StartCoroutine(this.SlidePanel());
 	}
 
 	/// <summary>
 	/// Moves 10 units per frame in world position but checks the stop on anchoredPosition, snapping
 	/// to the target so overshoot is removed.
 	/// </summary>
-	public IEnumerator OnClck()
+	public IEnumerator SlidePanel()
 	{
 		// Swipes only when the parent ScrollRect is not at its matching edge: left needs at least
 		// 0.1, right needs at most 0.9.
@@ -149,7 +149,7 @@ public class Swype : MonoBehaviour
 				this.buttonLeft.GetComponent<Image>().enabled = false;
 				this.left = true;
 				this.right = false;
-				Debug.Log("RightMehod");
+				Debug.Log("RightMethod");
 				return;
 			}
 		}
