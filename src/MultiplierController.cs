@@ -46,8 +46,7 @@ public class MultiplierController : MonoBehaviour
 		// the counter exits at once and re-enables the button.
 		if (EncryptedPlayerPrefs.HasKey(this.TAG_MULTIPLIER_TIME))
 		{
-			long num = Convert.ToInt64(EncryptedPlayerPrefs.GetString(this.TAG_MULTIPLIER_TIME, string.Empty));
-			this._multiplierTime = DateTime.FromBinary(num);
+			this._multiplierTime = DateTime.FromBinary(Convert.ToInt64(EncryptedPlayerPrefs.GetString(this.TAG_MULTIPLIER_TIME, string.Empty)));
 			if (DateTime.Now.CompareTo(this._multiplierTime) < 0)
 			{
 				this._buttonVideo.interactable = false;
@@ -78,8 +77,7 @@ public class MultiplierController : MonoBehaviour
 		}
 		if (EncryptedPlayerPrefs.HasKey(this.TAG_MULTIPLIER_TIME))
 		{
-			long num = Convert.ToInt64(EncryptedPlayerPrefs.GetString(this.TAG_MULTIPLIER_TIME, string.Empty));
-			this._multiplierTime = DateTime.FromBinary(num);
+			this._multiplierTime = DateTime.FromBinary(Convert.ToInt64(EncryptedPlayerPrefs.GetString(this.TAG_MULTIPLIER_TIME, string.Empty)));
 			if (DateTime.Now.CompareTo(this._multiplierTime) < 0)
 			{
 				this._buttonVideo.interactable = false;

@@ -40,8 +40,7 @@ public class PrizeController : MonoBehaviour
 	{
 		if (EncryptedPlayerPrefs.HasKey(this.TAG_PRIZE_TIME))
 		{
-			long num = Convert.ToInt64(EncryptedPlayerPrefs.GetString(this.TAG_PRIZE_TIME, string.Empty));
-			this._prizeTime = DateTime.FromBinary(num);
+			this._prizeTime = DateTime.FromBinary(Convert.ToInt64(EncryptedPlayerPrefs.GetString(this.TAG_PRIZE_TIME, string.Empty)));
 			this.checkPrize();
 		}
 		else
